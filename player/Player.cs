@@ -52,6 +52,35 @@ public class Player
 			Script<Startup> (new GameObject ("Startup"));
 			break;
 		case "main":
+			camera.transform.position = new Vector3 (0, 1, -14);
+			var game = Script<main> (new GameObject ("main"));
+			game.gameObject.AddComponent<AudioSource> ();
+			game.ball = new GameObject[4];
+			for (int i = 0; i < 4; i++) {
+				var ball = game.ball[i] = new GameObject ("ball");
+				Engine.objects.Remove (ball);
+				Script<TouchMonitor> (ball);
+				ball.AddComponent<Rigidbody> ();
+				ball.AddComponent<AudioSource> ();
+				ball.AddComponent<SphereCollider> ();
+			}
+			var start = Script<StartPosition> (game.start_Position = new GameObject ("Start"));
+			start.ballPositions = new float[4];
+			start.ballatStart = new bool[4];
+			start.gameObject.AddComponent<Collider> ();
+			game.score = new GameObject ("score").AddComponent<TextMesh> ();
+			game.timer = new GameObject ("timer").AddComponent<TextMesh> ();
+			game.stage = new GameObject ("stage").AddComponent<TextMesh> ();
+			game.target = new GameObject ("target").AddComponent<TextMesh> ();
+			var goal = Script<basket> (game.GoalBasket = new GameObject ("GOAL"));
+			goal.transform.position = new Vector3 (-3.8f, 3, 2);
+			goal.gameObject.AddComponent<Collider> ().isTrigger = true;
+			goal.gameObject.AddComponent<AudioSource> ();
+			goal.txt = game.score;
+			goal.net_basket = new GameObject ("net");
+			goal.net_basket.AddComponent<Animation> ();
+			new GameObject ("floor").AddComponent<Collider> ();
+			break;
 		case "levelclear":
 		case "moreapp":
 		case "closeAdvertisement":
@@ -154,7 +183,7 @@ public class Player
 	static Vector2 Point (string[] words, int at) => new Vector2 (float.Parse (words[at]), float.Parse (words[at + 1]));
 
 	// An object by name; NAME#N picks the Nth of several objects of one name.
-	static GameObject Find (string name)
+	public static GameObject Find (string name)
 	{
 		var parts = name.Split ('#');
 		int nth = parts.Length > 1 ? int.Parse (parts[1]) : 1;

@@ -18,6 +18,7 @@ public class StartPosition : MonoBehaviour
 	}
 	void OnCollisionEnter(Collision collision){
 		if(collision.gameObject.name == "ball(Clone)"){
+			ballatStart[((TouchMonitor)collision.gameObject.GetComponent(typeof(TouchMonitor))).myPosition]=true;
 		}
 	}
 	/// <summary>

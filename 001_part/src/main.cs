@@ -75,6 +75,7 @@ public class main : MonoBehaviour {
 		buttonHeight = Screen.height/12;
 		buttonWidth = (int)(buttonHeight * 3.68f);
 		lastScore = PlayerPrefs.GetInt("Goals");
+		highScore = PlayerPrefs.GetInt("HighScore");
 
 		resumeGame();;
 		
