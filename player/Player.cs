@@ -82,10 +82,19 @@ public class Player
 			new GameObject ("floor").AddComponent<Collider> ();
 			break;
 		case "levelclear":
+			Script<levelclear> (new GameObject ("levelclear"));
+			break;
 		case "moreapp":
+			Script<MoreApp> (new GameObject ("MoreApp"));
+			break;
 		case "closeAdvertisement":
+			Script<closeAdvertisement> (new GameObject ("closeAdvertisement"));
+			break;
 		case "force":
+			Script<force> (new GameObject ("cube")).gameObject.AddComponent<Rigidbody> ();
+			break;
 		case "basketSlider":
+			Script<basketSlider> (new GameObject ("basket")).transform.position = new Vector3 (-3.8f, 3, 2);
 			break;
 		default:
 			Engine.events.Add ("no scene " + scene);

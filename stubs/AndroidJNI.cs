@@ -30,6 +30,8 @@ namespace UnityEngine
 		public void DisableAds () => Report (ads = false);
 		public void EnableBannerAds () => Report (banner = true);
 		public void DisableBannerAds () => Report (banner = false);
+		public void showLeadboltAd () => Report (true);
+		public void closeLeadboltAd () => Report (false);
 
 		void Report (bool on, [CallerMemberName] string call = null) => Engine.events.Add ("ad " + call);
 	}

@@ -108,4 +108,44 @@ public class AdMob : MonoBehaviour
         }
     }
 
+    public void showLeadboltAd()
+    {
+
+        AndroidJNI.AttachCurrentThread();
+
+        IntPtr unityPlayer = AndroidJNI.FindClass("com/unity3d/player/UnityPlayer");
+        IntPtr currentActivityID = AndroidJNI.GetStaticFieldID(unityPlayer, "currentActivity", "Landroid/app/Activity;");
+        IntPtr currentActivity = AndroidJNI.GetStaticObjectField(unityPlayer, currentActivityID);
+
+        IntPtr admobPluginClass = AndroidJNI.FindClass("com/basketballmania/game/AdmobActivity");
+        IntPtr admobPluginShowLeadboltAd = AndroidJNI.GetMethodID(admobPluginClass, "showLeadboltAd", "()V");
+
+        if (AndroidJNI.IsInstanceOf(currentActivity, admobPluginClass))
+        {
+            jvalue[] jv = new jvalue[1];
+
+            AndroidJNI.CallVoidMethod(currentActivity, admobPluginShowLeadboltAd, jv);
+        }
+    }
+
+    public void closeLeadboltAd()
+    {
+
+        AndroidJNI.AttachCurrentThread();
+
+        IntPtr unityPlayer = AndroidJNI.FindClass("com/unity3d/player/UnityPlayer");
+        IntPtr currentActivityID = AndroidJNI.GetStaticFieldID(unityPlayer, "currentActivity", "Landroid/app/Activity;");
+        IntPtr currentActivity = AndroidJNI.GetStaticObjectField(unityPlayer, currentActivityID);
+
+        IntPtr admobPluginClass = AndroidJNI.FindClass("com/basketballmania/game/AdmobActivity");
+        IntPtr admobPluginCloseLeadboltAd = AndroidJNI.GetMethodID(admobPluginClass, "closeLeadboltAd", "()V");
+
+        if (AndroidJNI.IsInstanceOf(currentActivity, admobPluginClass))
+        {
+            jvalue[] jv = new jvalue[1];
+
+            AndroidJNI.CallVoidMethod(currentActivity, admobPluginCloseLeadboltAd, jv);
+        }
+    }
+
 }
