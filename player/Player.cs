@@ -169,15 +169,17 @@ public class Player
 					Frame ();
 				break;
 			case "hit":
+				var missing = words.Skip (1).Take (2).FirstOrDefault (name => Find (name) == null);
+				if (missing != null)
+					return "no object " + missing;
+				Hit (Find (words[1]), Find (words[2]));
+				Frame ();
+				break;
 			case "move":
-				var a = Find (words[1]);
-				var b = words[0] == "hit" ? Find (words[2]) : null;
-				if (a == null || words[0] == "hit" && b == null)
-					return "no object " + (a == null ? words[1] : words[2]);
-				if (b != null)
-					Hit (a, b);
-				else
-					a.transform.position = new Vector3 (float.Parse (words[2]), float.Parse (words[3]), float.Parse (words[4]));
+				var moved = Find (words[1]);
+				if (moved == null)
+					return "no object " + words[1];
+				moved.transform.position = new Vector3 (float.Parse (words[2]), float.Parse (words[3]), float.Parse (words[4]));
 				Frame ();
 				break;
 			default:
