@@ -146,6 +146,8 @@ namespace UnityEngine
 			GUI.fields = 0;
 			foreach (var script in scripts)
 				Call (script, "OnGUI");
+			Input.heldBefore.Clear ();
+			Input.heldBefore.UnionWith (Input.keys);
 			if (pendingScene != null)
 				Load (pendingScene);
 		}

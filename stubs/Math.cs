@@ -8,7 +8,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public static readonly Vector3 zero = new Vector3 (0, 0, 0), right = new Vector3 (1, 0, 0);
+		public static readonly Vector3 zero = new Vector3 (0, 0, 0), right = new Vector3 (1, 0, 0), up = new Vector3 (0, 1, 0);
 		public float magnitude => MathF.Sqrt (Dot (this, this));
 		public Vector3 normalized => this * (1 / magnitude);
 		public static float Dot (Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
@@ -48,5 +48,6 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Infinity = float.PositiveInfinity;
+		public static int FloorToInt (float f) => (int)MathF.Floor (f);
 	}
 }

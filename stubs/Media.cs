@@ -75,10 +75,11 @@ namespace UnityEngine
 		public static Touch[] touches = new Touch[0];
 		public static Vector3 mousePosition;
 		public static bool fireDown, fireUp;
-		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> ();
+		public static readonly HashSet<KeyCode> keys = new HashSet<KeyCode> (), heldBefore = new HashSet<KeyCode> ();
 
 		public static int touchCount => touches.Length;
 		public static bool GetKey (KeyCode key) => keys.Contains (key);
+		public static bool GetKeyDown (KeyCode key) => keys.Contains (key) && !heldBefore.Contains (key);
 		public static bool GetButtonDown (string buttonName) => buttonName == "Fire1" && fireDown;
 		public static bool GetButtonUp (string buttonName) => buttonName == "Fire1" && fireUp;
 	}

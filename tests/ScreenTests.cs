@@ -69,10 +69,10 @@ public class ScreenTests
 		var body = Player.Find ("cube").rigidbody;
 		player.Run ("type 2 2.5");
 		player.Run ("press Apply Force!");
-		Assert.Equal ((2.5f, 100f), (body.mass, body.force.x));
+		Assert.Equal ((2.5f, 100f), (body.mass, body.force.y));
 		player.Run ("type 1 abc");
-		Assert.Contains ("error force:", player.Run ("press Apply Force!"));
-		Assert.Equal (100, body.force.x);
+		Assert.DoesNotContain ("error", player.Run ("press Apply Force!"));
+		Assert.Equal (100, body.force.y);
 		Assert.Contains ("Max Height: 2.0000m", player.Run ("move cube 0 2 0"));
 		Assert.Contains ("Max Height: 2.0000m", player.Run ("move cube 0 0 0"));
 		Assert.Contains ("Max Height: 0.0000m", player.Run ("wait 5.1"));

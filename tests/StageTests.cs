@@ -27,10 +27,10 @@ public class StageTests
 	}
 
 	[Fact]
-	public void SwipeOnNoBallIsLoggedAndPlayGoesOn ()
+	public void SwipeOnNoBallThrowsNothingAndPlayGoesOn ()
 	{
 		var player = Start ();
-		Assert.Contains ("error main: Object reference not set", player.Run ("swipe 640 100 640 300"));
+		Assert.DoesNotContain ("error", player.Run ("swipe 640 100 640 300"));
 		Assert.Contains ("sound shootClip", player.Run ("drag 526 340 526 640"));
 	}
 
@@ -50,7 +50,7 @@ public class StageTests
 		player.Run (FirstBallUp);
 		Assert.Contains ("sound goalClip\nanimation net_squeeze on net", player.Run ("hit ball(Clone) GOAL"));
 		Assert.Contains ("score: 4\ntimer: 1", player.Run ("wait 0.5"));
-		Assert.Contains ("sound timeClip", player.Run ("wait 2.6"));
+		Assert.EndsWith ("\nsound timeClip", player.Run ("wait 2.6"));
 		Assert.Contains ("scene levelclear", player.Run ("wait 3"));
 		Assert.Equal (4, PlayerPrefs.GetInt ("Goals"));
 	}

@@ -24,9 +24,9 @@ public class MoreApp : MonoBehaviour
 	// Update is called once per frame
 	void LateUpdate ()
 	{
-		// GetKey is true every frame the key is held, so the scene load can be requested more than
+		// GetKeyDown is true only on the frame the key goes down, so the scene load is requested
 		// once.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			Camera.mainCamera.SendMessage ("DisableAds");
 			Camera.mainCamera.SendMessage ("DisableBannerAds");
 			Application.LoadLevelAsync ("startup");

@@ -99,7 +99,7 @@ public class Startup : MonoBehaviour
 	}
 	void Update ()
 	{
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			BeforeQuit ();
 		}
 	}

@@ -21,7 +21,7 @@ public class TouchMonitor : MonoBehaviour
 			// Touching Start while in flight parks the ball at fixed y and z, keeping its x, and
 			// marks it ready again.
 			if (collision.gameObject.name == "Start" && atstart==false) {
-				transform.rotation = new Quaternion (0, 0, 0, 0);
+				transform.rotation = Quaternion.identity;
 				rigidbody.velocity = Vector3.zero;
 				float newY=0.8033175f;
 				transform.position = new Vector3(transform.position.x,newY,transform.position.z);
@@ -38,7 +38,7 @@ public class TouchMonitor : MonoBehaviour
 			rigidbody.AddForce (new Vector3 (0, 0, -5));
 			audio.PlayOneShot (bounceClip);
 		} else if (collision.gameObject.name == "floor" && atstart==true) {
-			transform.rotation = new Quaternion (0, 0, 0, 0);
+			transform.rotation = Quaternion.identity;
 			rigidbody.velocity = Vector3.zero;
 			rigidbody.freezeRotation = true;
 		}

@@ -19,7 +19,7 @@ public class closeAdvertisement : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		timeLeft=(int)(endTime-Time.time);
+		timeLeft=Mathf.FloorToInt(endTime-Time.time);
 		if(timeLeft<0){
 			Camera.mainCamera.SendMessage ("closeLeadboltAd");
 			// The main scene is loaded with time running at double speed.

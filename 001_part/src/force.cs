@@ -38,9 +38,13 @@ public class force : MonoBehaviour
 		mass = GUI.TextField (new Rect (80.0f, 48.0f, 64.0f, 24.0f), mass);
 		if (GUI.Button (new Rect (16.0f, 80.0f, 128.0f, 24.0f), "Apply Force!")) {
 
-			// Parse throws on non-numeric text in either field, so the force is not applied.
-			rigidbody.mass = float.Parse (mass);
-			rigidbody.AddForce (Vector3.right * int.Parse (c));
+			// Non-numeric text in either field applies no force.
+			float m;
+			int f;
+			if (float.TryParse (mass, out m) && int.TryParse (c, out f)) {
+				rigidbody.mass = m;
+				rigidbody.AddForce (Vector3.up * f);
+			}
 		}
 		if (GUI.Button (new Rect (16.0f, 112.0f, 128.0f, 24.0f), "Reset")) {
 			resetObj ();

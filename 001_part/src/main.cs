@@ -52,6 +52,7 @@ public class main : MonoBehaviour {
 
 	private int highScore;
 	private int lastScore;
+	private bool isTimeUp = false;
 
 	public virtual void saveGameState(){
 		PlayerPrefs.SetInt("Goals",int.Parse(score.text));
@@ -174,11 +175,14 @@ public class main : MonoBehaviour {
 			timeLeft = (int)(endTime - Time.realtimeSinceStartup);
 		
 		
-		// This branch runs on every frame once time is below zero, so the sound and the coroutine
-		// start again each frame until the level change happens five seconds later.
+		// The sound and the coroutine start once, on the first frame that time is below zero; the
+		// level change follows five seconds later.
 		if(timeLeft < 0){
-			audio.PlayOneShot(timeClip);
-			StartCoroutine(timeUP());
+			if(!isTimeUp){
+				isTimeUp = true;
+				audio.PlayOneShot(timeClip);
+				StartCoroutine(timeUP());
+			}
 		}
 		else
 			timer.text = timeLeft.ToString();
@@ -265,6 +269,9 @@ public class main : MonoBehaviour {
 	
 	public virtual void DoInput()
 	{
+		// A release before any ball was picked throws nothing.
+		if(current_ball == null)
+			return;
 		Vector3 touchStartVector3 = new Vector3(0, 0, 0);
 		
 		
@@ -331,10 +338,10 @@ public class main : MonoBehaviour {
 		
 		//Inner Start
 		else if((touchEndVector3.y - touchStartVector3.y > 0.014F) && (touchEndVector3.y - touchStartVector3.y <= 0.021F))
-			directionVector3 = new Vector3(f, 0.0001F, 0.00007F);
+			directionVector3 = new Vector3(f/5343.701F, 0.0075F, 0.00156F);
 		
 		else if((touchEndVector3.y - touchStartVector3.y > 0.007F) && (touchEndVector3.y - touchStartVector3.y <= 0.014F))
-			directionVector3 = new Vector3(f/5343.701F, 0.0075F, 0.00156F);
+			directionVector3 = new Vector3(f, 0.0001F, 0.00007F);
 		
 		else if((touchEndVector3.y - touchStartVector3.y > 0.003F) && (touchEndVector3.y - touchStartVector3.y <= 0.007F))
 			directionVector3 = new Vector3(f , 0.0001F, 0.00007F);
