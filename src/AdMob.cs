@@ -77,14 +77,13 @@ public class AdMob : MonoBehaviour
         IntPtr currentActivity = AndroidJNI.GetStaticObjectField(unityPlayer, currentActivityID);
 
         IntPtr admobPluginClass = AndroidJNI.FindClass("com/basketballmania/game/AdmobActivity");
-        // This looks up "EnableBannerAds", not "EnableAds", despite the variable name.
-        IntPtr admobPluginEnableAds = AndroidJNI.GetMethodID(admobPluginClass, "EnableBannerAds", "()V");
+        IntPtr admobPluginEnableBannerAds = AndroidJNI.GetMethodID(admobPluginClass, "EnableBannerAds", "()V");
 
         if (AndroidJNI.IsInstanceOf(currentActivity, admobPluginClass))
         {
             jvalue[] jv = new jvalue[1];
 
-            AndroidJNI.CallVoidMethod(currentActivity, admobPluginEnableAds, jv);
+            AndroidJNI.CallVoidMethod(currentActivity, admobPluginEnableBannerAds, jv);
         }
     }
 
@@ -98,13 +97,13 @@ public class AdMob : MonoBehaviour
         IntPtr currentActivity = AndroidJNI.GetStaticObjectField(unityPlayer, currentActivityID);
 
         IntPtr admobPluginClass = AndroidJNI.FindClass("com/basketballmania/game/AdmobActivity");
-        IntPtr admobPluginDisableAds = AndroidJNI.GetMethodID(admobPluginClass, "DisableBannerAds", "()V");
+        IntPtr admobPluginDisableBannerAds = AndroidJNI.GetMethodID(admobPluginClass, "DisableBannerAds", "()V");
 
         if (AndroidJNI.IsInstanceOf(currentActivity, admobPluginClass))
         {
             jvalue[] jv = new jvalue[1];
 
-            AndroidJNI.CallVoidMethod(currentActivity, admobPluginDisableAds, jv);
+            AndroidJNI.CallVoidMethod(currentActivity, admobPluginDisableBannerAds, jv);
         }
     }
 
