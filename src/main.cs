@@ -78,7 +78,7 @@ public class main : MonoBehaviour {
 		lastScore = PlayerPrefs.GetInt("Goals");
 		highScore = PlayerPrefs.GetInt("HighScore");
 
-		resumeGame();;
+		resumeGame();
 		
 	}
 	
@@ -111,7 +111,7 @@ public class main : MonoBehaviour {
 		// score & level
 		score.text = PlayerPrefs.GetInt("Goals").ToString();
 		level = PlayerPrefs.GetInt("Level");
-		stage.text = "STAGE " + ((int)(level + 1)).ToString();
+		stage.text = "STAGE " + (level + 1).ToString();
 		
 		//target
 		target.text = "TARGET " + PlayerPrefs.GetInt("Target").ToString();
@@ -198,7 +198,7 @@ public class main : MonoBehaviour {
 		if(Input.touchCount > 0 && ! ispause){
 			Touch touch = Input.touches[0];
 			
-			Ray myRay = Camera.main.ScreenPointToRay(Input.touches[0].position);
+			Ray myRay = Camera.main.ScreenPointToRay(touch.position);
 			
 			if (Physics.Raycast(myRay, out hit,Mathf.Infinity,layerMask))
 			{
@@ -206,7 +206,7 @@ public class main : MonoBehaviour {
 				// Only instantiated balls match this name; the touch or click that picks a ball
 				// also sets current_ball for the throw made on release.
 				if(hit.collider.gameObject.name == "ball(Clone)")
-					current_ball = (hit.collider.gameObject);
+					current_ball = hit.collider.gameObject;
 				
 			}
 			
@@ -230,7 +230,7 @@ public class main : MonoBehaviour {
 			{
 				
 				if(hit.collider.gameObject.name == "ball(Clone)")
-					current_ball = (hit.collider.gameObject);
+					current_ball = hit.collider.gameObject;
 				
 			}
 			
@@ -256,9 +256,8 @@ public class main : MonoBehaviour {
 			if(GoalBasket.transform.position.x >= -6.450397F)
 				dir = dir * -1;
 			
-			float x = GoalBasket.transform.position.x + dir * moveFactor * Time.deltaTime;
 			Vector3 temp = GoalBasket.transform.position;
-			temp.x = x;			
+			temp.x = temp.x + dir * moveFactor * Time.deltaTime;
 			GoalBasket.transform.position = temp;
 		}
 	}
@@ -350,26 +349,25 @@ public class main : MonoBehaviour {
 			directionVector3 = new Vector3(f , 0.0001F, 0.00007F);
 		#endregion THROWING ANGLES
 		
-		var _ball = (TouchMonitor)current_ball.GetComponent(typeof(TouchMonitor));
+		var ballMonitor = (TouchMonitor)current_ball.GetComponent(typeof(TouchMonitor));
 		// A ball can only be thrown once while it sits at its start position; after time runs out
 		// it is still marked as used but gets no force.
-		if(_ball.atstart){
+		if(ballMonitor.atstart){
 			current_ball.rigidbody.freezeRotation = false;
 			if(timeLeft > 0){
 				// Lifting the ball 1.5 units before the impulse keeps it clear of the starting
 				// surface.
-				float x = current_ball.transform.position.y + 1.5F;
 				Vector3 temp = current_ball.transform.position;
-				temp.y = x;
+				temp.y = temp.y + 1.5F;
 				current_ball.transform.position=temp;
 				
 			current_ball.rigidbody.AddForce(directionVector3*int.Parse(forceFactor),ForceMode.Impulse);
 			current_ball.rigidbody.AddTorque(10000F,0F,0F);
 			audio.PlayOneShot(shootClip);
 			}
-			_ball.atstart = false;
-			_ball.forceapply = true;
-			start_Position.SendMessage("setAtStartFalse", _ball.myPosition);
+			ballMonitor.atstart = false;
+			ballMonitor.forceapply = true;
+			start_Position.SendMessage("setAtStartFalse", ballMonitor.myPosition);
 		}
 		// The first release starts the countdown, so endTime is measured from the first throw
 		// rather than from scene load.
