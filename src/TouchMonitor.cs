@@ -23,10 +23,8 @@ public class TouchMonitor : MonoBehaviour
 			if (collision.gameObject.name == "Start" && atstart==false) {
 				transform.rotation = Quaternion.identity;
 				rigidbody.velocity = Vector3.zero;
-				float newY=0.8033175f;
-				transform.position = new Vector3(transform.position.x,newY,transform.position.z);
-				float newZ=-7.958434f;
-				transform.position = new Vector3(transform.position.x,transform.position.y,newZ);
+				transform.position = new Vector3(transform.position.x,0.8033175f,transform.position.z);
+				transform.position = new Vector3(transform.position.x,transform.position.y,-7.958434f);
 				rigidbody.freezeRotation = true;
 				atstart = true;
 				forceapply=false;

@@ -15,8 +15,8 @@ public class basketSlider : MonoBehaviour
 			dir *= -1; 
 
 
-		var cose = transform.position.x+(dir*moveFactor* Time.deltaTime); 
-		transform.position = new Vector3(cose, transform.position.y, transform.position.z); 
+		var x = transform.position.x+(dir*moveFactor* Time.deltaTime); 
+		transform.position = new Vector3(x, transform.position.y, transform.position.z); 
 	}
 	
 }

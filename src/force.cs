@@ -3,7 +3,7 @@ using UnityEngine;
 public class force : MonoBehaviour
 {
 
-	string c = "100";
+	string forceY = "100";
 	string mass = "1.0";
 	float time;
 	float maxHeight;
@@ -34,14 +34,14 @@ public class force : MonoBehaviour
 		
 		GUI.Box (new Rect (16.0f, 16.0f, 60.0f, 24.0f), "Force Y:");
 		GUI.Box (new Rect (16.0f, 48.0f, 60.0f, 24.0f), "Mass:");
-		c = GUI.TextField (new Rect (80.0f, 16.0f, 64.0f, 24.0f), c);
+		forceY = GUI.TextField (new Rect (80.0f, 16.0f, 64.0f, 24.0f), forceY);
 		mass = GUI.TextField (new Rect (80.0f, 48.0f, 64.0f, 24.0f), mass);
 		if (GUI.Button (new Rect (16.0f, 80.0f, 128.0f, 24.0f), "Apply Force!")) {
 
 			// Non-numeric text in either field applies no force.
 			float m;
 			int f;
-			if (float.TryParse (mass, out m) && int.TryParse (c, out f)) {
+			if (float.TryParse (mass, out m) && int.TryParse (forceY, out f)) {
 				rigidbody.mass = m;
 				rigidbody.AddForce (Vector3.up * f);
 			}
